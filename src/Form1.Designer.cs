@@ -63,6 +63,7 @@ namespace DalleTo
             // 
             // serialPort1
             // 
+            this.serialPort1.PortName = global::DalleTo.Properties.Settings.Default.PortName;
             this.serialPort1.DataReceived += new System.IO.Ports.SerialDataReceivedEventHandler(this.serialPort1_DataReceived);
             // 
             // bpsComboBox
