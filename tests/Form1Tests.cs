@@ -25,13 +25,12 @@ namespace DalleTo.Tests
         AdcBoard board;
         Form1 form;
 
-        Form1 Open(int bps = 9600)
+        void Open(int bps = 9600)
         {
             board = new AdcBoard(120, bps, Readings);
             Settings.Default["PortName"] = board.PortPath;
             form = new Form1();
             form.Show();
-            return form;
         }
 
         public void Dispose()
