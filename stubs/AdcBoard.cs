@@ -96,6 +96,9 @@ namespace Stubs
         void Reply(byte[] frame)
         {
             byte command = frame[3];
+            // A channel outside 1-16 gets no reply, as an unknown command gets none.
+            if ((command == 2 || command == 12) && (frame[4] < 1 || frame[4] > readings.Length))
+                return;
             var payload = new List<byte>();
             switch (command)
             {
