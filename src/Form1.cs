@@ -101,7 +101,7 @@ namespace DalleTo
 
         /// <summary>
         /// Expected reply: 0xFF header, board ID, length, then the command echo and payload.
-        /// Anything that fails a check ends the handler without further reads.
+        /// Anything that fails a check drops the rest of the input and ends the handler.
         /// </summary>
         private void serialPort1_DataReceived(object sender, SerialDataReceivedEventArgs e)  //シリアルポートからの受信処理
         {
@@ -125,8 +125,8 @@ namespace DalleTo
                     data[0] = (byte)serialPort1.ReadByte();
                     // Replies whose ID byte differs from the current text box value are dropped
                     // without a message; non-numeric or out-of-range text throws here and lands in
-                    // the catch below.
-                    if (data[0] == Convert.ToByte(idTextBox.Text))
+                    // the catch below. The text box is read on the UI thread through Invoke.
+                    if (data[0] == Convert.ToByte((string)this.Invoke(new Func<string>(() => idTextBox.Text))))
                     {
                         dbgStr += "(1):" + data[0].ToString() + "\n";
 
@@ -139,14 +139,16 @@ namespace DalleTo
                             // Reads the length byte's value plus one bytes into the start of the
                             // buffer: a command echo in data[0], then the payload. The cap of 34
                             // keeps the read inside the 40-byte buffer; Read may return fewer
-                            // bytes than asked.
-                            serialPort1.Read(data, 0, read_size + 1);
+                            // bytes than asked, so it is repeated until all have come.
+                            for (int got = 0; got < read_size + 1; )
+                                got += serialPort1.Read(data, got, read_size + 1 - got);
                             dbgStr += "(3):" + data[0].ToString() + "\n";
 
                             switch (data[0])
                             {
                                 case 1:                                   
                                     // All-channel 8-bit reply: one byte per channel, data[1..16].
+                                    if (read_size < 16) break;
                                     for (int i = 1; i < 17; i++)
                                     {
                                         dbgStr += i.ToString()+":"+data[i].ToString();
@@ -158,6 +160,7 @@ namespace DalleTo
                                     break;
 
                                 case 2:
+                                    if (read_size < 2) break;
                                     dbgStr += "(4):" + data[1].ToString() + "\n";
                                     dbgStr += "1:" + data[2].ToString();
                                     dbgStr += "\n";
@@ -167,6 +170,7 @@ namespace DalleTo
                                 // All-channel 12-bit reply: 16 channels of two bytes each fill
                                 // data[1..32], so the length byte must be at least 32.
                                 case 11:
+                                    if (read_size < 32) break;
                                     for (int i = 0; i < 16; i++)
                                     {
                                         ushort tmp;
@@ -180,6 +184,7 @@ namespace DalleTo
                                     break;
 
                                 case 12:
+                                    if (read_size < 3) break;
                                     dbgStr += "(4):" + data[1].ToString() + "\n";
                                     ushort tmp2;
                                     tmp2 = (ushort)((data[2] <<8)+ data[3]);
@@ -193,8 +198,14 @@ namespace DalleTo
                                     break;
                             }
                         }
+                        else
+                            serialPort1.DiscardInBuffer();
                     }
+                    else
+                        serialPort1.DiscardInBuffer();
                 }
+                else
+                    serialPort1.DiscardInBuffer();
             }
             catch (System.IO.IOException ex)
             {

@@ -127,6 +127,12 @@ namespace Stubs
             write(master, reply.ToArray(), (IntPtr)reply.Count);
         }
 
+        /// <summary>Writes these bytes on the line as they are, as a board whose reply comes in parts or out of form does.</summary>
+        public void Send(params byte[] bytes)
+        {
+            write(master, bytes, (IntPtr)bytes.Length);
+        }
+
         public void Dispose()
         {
             stopped = true;

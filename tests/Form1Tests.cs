@@ -107,6 +107,13 @@ namespace DalleTo.Tests
             Open();
             ((ComboBox)Find("chSelectComboBox")).SelectedIndex = 15;
             Assert.Equal(Header(2, 2) + "(4):16\n1:" + (Readings[15] >> 4) + "\n", Click("read8Button"));
+
+            // A reply that arrives in two parts is shown whole.
+            string before = Find("resultRichTextBox").Text;
+            board.Send(0xff, 120, 2, 2, 5);
+            Thread.Sleep(200);
+            board.Send(9);
+            Assert.Equal(Header(2, 2) + "(4):5\n1:9\n", Wait(before));
         }
 
         [Fact]
@@ -132,10 +139,12 @@ namespace DalleTo.Tests
         }
 
         [Fact]
-        public void ReplyForAnotherIdIsDroppedAndNonNumericIdThrows()
+        public void ShortReplyOrReplyForAnotherIdIsDroppedAndNonNumericIdThrows()
         {
             Open();
             string selfCheck = Click("selfCheckButton");
+            board.Send(0xff, 120, 1, 1, 7);
+            Assert.Equal(selfCheck, Wait(selfCheck));
             ((Button)Find("allRead8Button")).PerformClick();
             Find("idTextBox").Text = "121";
             Assert.Equal(selfCheck, Wait(selfCheck));
