@@ -39,7 +39,7 @@ namespace DalleTo
             this.chSelectComboBox = new System.Windows.Forms.ComboBox();
             this.allRead12Button = new System.Windows.Forms.Button();
             this.label3 = new System.Windows.Forms.Label();
-            this.read12Bbutton = new System.Windows.Forms.Button();
+            this.read12Button = new System.Windows.Forms.Button();
             this.selfCheckButton = new System.Windows.Forms.Button();
             this.SuspendLayout();
             // 
@@ -150,15 +150,15 @@ namespace DalleTo
             this.label3.TabIndex = 9;
             this.label3.Text = "センサ番号";
             // 
-            // read12Bbutton
+            // read12Button
             // 
-            this.read12Bbutton.Location = new System.Drawing.Point(31, 170);
-            this.read12Bbutton.Name = "read12Bbutton";
-            this.read12Bbutton.Size = new System.Drawing.Size(139, 23);
-            this.read12Bbutton.TabIndex = 10;
-            this.read12Bbutton.Text = "1ｃｈ読み取り(12bit)";
-            this.read12Bbutton.UseVisualStyleBackColor = true;
-            this.read12Bbutton.Click += new System.EventHandler(this.read12Bbutton_Click);
+            this.read12Button.Location = new System.Drawing.Point(31, 170);
+            this.read12Button.Name = "read12Button";
+            this.read12Button.Size = new System.Drawing.Size(139, 23);
+            this.read12Button.TabIndex = 10;
+            this.read12Button.Text = "1ｃｈ読み取り(12bit)";
+            this.read12Button.UseVisualStyleBackColor = true;
+            this.read12Button.Click += new System.EventHandler(this.read12Button_Click);
             // 
             // selfCheckButton
             // 
@@ -176,7 +176,7 @@ namespace DalleTo
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(445, 355);
             this.Controls.Add(this.selfCheckButton);
-            this.Controls.Add(this.read12Bbutton);
+            this.Controls.Add(this.read12Button);
             this.Controls.Add(this.label3);
             this.Controls.Add(this.allRead12Button);
             this.Controls.Add(this.chSelectComboBox);
@@ -205,7 +205,7 @@ namespace DalleTo
         private System.Windows.Forms.ComboBox chSelectComboBox;
         private System.Windows.Forms.Button allRead12Button;
         private System.Windows.Forms.Label label3;
-        private System.Windows.Forms.Button read12Bbutton;
+        private System.Windows.Forms.Button read12Button;
         private System.Windows.Forms.Button selfCheckButton;
     }
 }

@@ -72,7 +72,7 @@ namespace DalleTo
             serialPort1.Write(sendData, 0, 4);
         }
 
-        private void read12Bbutton_Click(object sender, EventArgs e)
+        private void read12Button_Click(object sender, EventArgs e)
         {
             sendData = new byte[5];
             sendData[0] = 0xff;

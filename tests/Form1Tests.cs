@@ -128,7 +128,7 @@ namespace DalleTo.Tests
         {
             Open();
             ((ComboBox)Find("chSelectComboBox")).SelectedIndex = 6;
-            Assert.Equal(Header(3, 12) + "(4):7\n1:" + Readings[6] + "\n", Click("read12Bbutton"));
+            Assert.Equal(Header(3, 12) + "(4):7\n1:" + Readings[6] + "\n", Click("read12Button"));
         }
 
         [Fact]
