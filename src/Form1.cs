@@ -45,7 +45,7 @@ namespace DalleTo
             sendData[1] = Convert.ToByte(idTextBox.Text);
             sendData[2] = 0x01;
             sendData[3] = 0x01;
-            serialPort1.Write(sendData, 0, 4);
+            serialPort1.Write(sendData, 0, sendData.Length);
         }
 
         private void read8Button_Click(object sender, EventArgs e)
@@ -57,7 +57,7 @@ namespace DalleTo
             sendData[3] = 0x02;
             // The channel number is 1-based: index 0 in the combo box is channel 1.
             sendData[4] = (byte)(chSelectComboBox.SelectedIndex + 1);
-            serialPort1.Write(sendData, 0, 5);
+            serialPort1.Write(sendData, 0, sendData.Length);
         }
 
         private void allRead12Button_Click(object sender, EventArgs e)
@@ -69,7 +69,7 @@ namespace DalleTo
             // Command 11 asks for all channels at 12 bits, and the reply switch matches it on the
             // same code.
             sendData[3] = 11;
-            serialPort1.Write(sendData, 0, 4);
+            serialPort1.Write(sendData, 0, sendData.Length);
         }
 
         private void read12Button_Click(object sender, EventArgs e)
@@ -80,7 +80,7 @@ namespace DalleTo
             sendData[2] = 0x02;
             sendData[3] = 12;
             sendData[4] = (byte)(chSelectComboBox.SelectedIndex + 1);
-            serialPort1.Write(sendData, 0, 5);
+            serialPort1.Write(sendData, 0, sendData.Length);
         }
 
         private void selfCheckButton_Click(object sender, EventArgs e)
@@ -90,7 +90,7 @@ namespace DalleTo
             sendData[1] = Convert.ToByte(idTextBox.Text);
             sendData[2] = 0x01;
             sendData[3] = 0xfe;
-            serialPort1.Write(sendData, 0, 4);
+            serialPort1.Write(sendData, 0, sendData.Length);
         }
 
         private void bpsComboBox_SelectedIndexChanged(object sender, EventArgs e)
