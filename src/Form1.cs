@@ -173,11 +173,9 @@ namespace DalleTo
                                     if (read_size < 32) break;
                                     for (int i = 0; i < 16; i++)
                                     {
-                                        ushort tmp;
                                         // Each channel is two bytes, high byte first: bytes 0x0A
                                         // and 0xFF give 2815.
-                                        tmp = (ushort)((data[1+i*2]<<8) +data[2+i*2]);
-                                        dbgStr += (i+1).ToString() + ":" + tmp.ToString();
+                                        dbgStr += (i+1).ToString() + ":" + ((data[1+i*2]<<8) +data[2+i*2]).ToString();
                                         dbgStr += "\n";
                                     }                                   
                                     this.Invoke(new TextSet(resultRichTextBox.SetText), dbgStr);
@@ -186,9 +184,7 @@ namespace DalleTo
                                 case 12:
                                     if (read_size < 3) break;
                                     dbgStr += "(4):" + data[1].ToString() + "\n";
-                                    ushort tmp2;
-                                    tmp2 = (ushort)((data[2] <<8)+ data[3]);
-                                    dbgStr += "1:" + tmp2.ToString();
+                                    dbgStr += "1:" + ((data[2] <<8)+ data[3]).ToString();
                                     dbgStr += "\n";
                                     this.Invoke(new TextSet(resultRichTextBox.SetText), dbgStr);
                                     break;
