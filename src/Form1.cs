@@ -20,7 +20,7 @@ namespace DalleTo
             InitializeComponent();
             bpsComboBox.SelectedIndex = 0;
             serialPort1.BaudRate = 9600;
-            // The port opens before the combo box selection, so selecting index 0 in the line
+            // The port opens after the combo box selection, so selecting index 0
             // above sets the baud rate on a closed port. Open throws if the port is unavailable,
             // and the form is then never shown.
             serialPort1.Open();
